@@ -104,11 +104,11 @@ public class AudioManager : Singleton<AudioManager>
         PlaySound(bgAudioSource, GetAudio(mAudioType.BGM, BGMName), musicValue * 0.7f, true);
     }
     /// <summary>
-    /// Sets the volume as given, without the 0.7 factor that PlayBgSound applies.
+    /// Sets the volume at 70% of the setting, as PlayBgSound does.
     /// </summary>
     public void BgSoundValue(float f)
     {
-        bgAudioSource.volume = f;
+        bgAudioSource.volume = f * 0.7f;
     }
     #endregion
     #region 人物音效

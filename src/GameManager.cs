@@ -98,7 +98,6 @@ public class GameManager : Singleton<GameManager>
         //获取一下玩家的回答结果列表
         StringBuilder sb = new StringBuilder();
         sb.Append(data);
-        sb.Remove(sb.Length - 1, 1);
 
         foreach (var item in sb.ToString().Split('^'))
         {

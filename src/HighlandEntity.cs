@@ -12,12 +12,11 @@ public class HighlandEntity : MonoBehaviour
 
 
 	/// <summary>
-	/// Both calls run DestorySelf, at half the delay and again at the full delay.
+	/// Sells this item once, after f seconds.
 	/// </summary>
 	public void SellOutSelf(float f)
     {
 		Invoke("DestorySelf", f);
-		Invoke("DestorySelf", f*0.5f);
 	}
 	public void DestryMe()
     {
@@ -30,7 +29,7 @@ public class HighlandEntity : MonoBehaviour
     }
 
 	/// <summary>
-	/// Adds this item's coin reward on every call, then hides the mesh and destroys it after 0.5 s.
+	/// Adds this item's coin reward, then hides the mesh and destroys it after 0.5 s.
 	/// </summary>
 	private void DestorySelf()
 	{

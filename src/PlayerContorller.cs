@@ -95,7 +95,7 @@ public class PlayerContorller : Singleton<PlayerContorller>
 		playerRig.useGravity = true;
 		GameManager.Instance.SerializeSkinPropertyList();
 		int choseNumber = 1;
-		for (int i = 1; i < GameManager.Instance.skinPropertyList.Count; i++)
+		for (int i = 1; i <= GameManager.Instance.skinPropertyList.Count; i++)
 		{
 			if (GameManager.Instance.skinPropertyList[i] == "C")
 			{

@@ -63,8 +63,8 @@ public class PropertyContent : MonoBehaviour
             for (int i = 0; i < transform.parent.childCount; i++)//调整所有按钮
             {
                 // Re-checks every sibling row against the new balance. Each child of the parent
-                // must have a PropertyContent. This row still compares its pre-purchase price,
-                // because its own price is refreshed only at the end of Buy.
+                // must have a PropertyContent. This row is checked again at the end of Buy, once
+                // its own price is refreshed.
                 transform.parent.GetChild(i).GetComponent<PropertyContent>().PushButtonState(transform.parent.GetChild(i).GetComponent<PropertyContent>().truePrice <= PlayerContorller.Instance.playerData.characterData.coin);
             }
             GameManager.Instance.PropertyList[id] += 1;
@@ -106,8 +106,7 @@ public class PropertyContent : MonoBehaviour
         // The price is refreshed for the next unit whether or not the purchase went through.
         truePrice= (int)(propertyData.Price * propertyData.PriceIncrease * (GameManager.Instance.PropertyList[id] + 1));
         transform.Find("buy").Find("Text").GetComponent<Text>().text = truePrice.ToString();
-
-        
+        PushButtonState(PlayerContorller.Instance.playerData.characterData.coin >= truePrice);
     }
 
     //按钮状态修改 true 按钮可操作，false 按钮变灰，并且不可操作

@@ -67,12 +67,11 @@ public class SkinPropertyPanel : BasePanel
         if(skinState == "N") {
 
             Singleton<GameManager>.Instance.SerializeSkinPropertyList();
-            // Strictly greater, so coins equal to the price are not enough. With 100 coins, a
-            // price-100 skin is refused.
-            if (Singleton<PlayerContorller>.Instance.playerData.characterData.coin > data.price)
+            // Coins equal to the price are enough.
+            if (Singleton<PlayerContorller>.Instance.playerData.characterData.coin >= data.price)
             {
                 // Demote the currently worn skin before marking the new one, keeping a single "C".
-                for (int i = 1; i < Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+                for (int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
                 {
                     if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
                     {
@@ -97,7 +96,7 @@ public class SkinPropertyPanel : BasePanel
         if(skinState == "Y")
         {
             Singleton<GameManager>.Instance.SerializeSkinPropertyList();
-            for (int i = 1; i < Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+            for (int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
             {
                 if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
                 {
@@ -181,7 +180,8 @@ public class SkinPropertyPanel : BasePanel
     }
 
     /// <summary>
-    /// Steps back one key. When that key has no data, it wraps to Count - 1 of the data list.
+    /// Steps back one key. When that key has no data, it wraps to the last key, Count, since the
+    /// keys run 1..Count.
     /// </summary>
     public void LastSkin()
     {
@@ -189,7 +189,7 @@ public class SkinPropertyPanel : BasePanel
         SkinPropertyData data = null;
         if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
         {
-            selectCount = Singleton<GameManager>.Instance.skinPropertyDataList.Count - 1;
+            selectCount = Singleton<GameManager>.Instance.skinPropertyDataList.Count;
             Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
 
@@ -236,7 +236,7 @@ public class SkinPropertyPanel : BasePanel
         Singleton<PlayerContorller>.Instance.skinCamera.SetActive(true);
         // If several entries are "C", the last one wins. If none is, selectCount keeps its
         // previous value and the button label is left as it was.
-        for (int i = 1; i < Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+        for (int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
         {
             if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
             {
@@ -309,7 +309,7 @@ public class SkinPropertyPanel : BasePanel
         EnterAnimation();
         coin.text = "你的金币：" + Singleton<PlayerContorller>.Instance.playerData.characterData.coin;
         Singleton<PlayerContorller>.Instance.skinCamera.SetActive(true);
-        for(int i = 1; i < Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+        for(int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
         {
             if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
             {

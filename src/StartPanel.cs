@@ -1,4 +1,3 @@
-using UdpMsg;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

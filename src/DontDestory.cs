@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps its GameObject across scene loads.
+/// </summary>
+public class DontDestory : MonoBehaviour
+{
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

@@ -1,0 +1,6 @@
+public enum TargetEntityEnum
+{
+    Normal,
+    Start,
+    End,
+}

@@ -1,0 +1,14 @@
+public enum UIPanelType
+{
+    Message,
+    Start,
+    SetGame,
+    Game,
+    Skin,
+    Property,
+    Happiness,
+    Questions,
+    Personalitys,
+    Die,
+    Business,
+}

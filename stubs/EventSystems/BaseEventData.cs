@@ -1,0 +1,5 @@
+// Stand-in for Unity's BaseEventData.
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for Unity's EventTriggerType.
+namespace UnityEngine.EventSystems
+{
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+}

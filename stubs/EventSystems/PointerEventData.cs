@@ -1,0 +1,5 @@
+// Stand-in for Unity's PointerEventData.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData : BaseEventData { }
+}

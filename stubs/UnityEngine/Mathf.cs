@@ -1,0 +1,10 @@
+// Stand-in for Unity's Mathf.
+namespace UnityEngine
+{
+    public static class Mathf
+    {
+        public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+
+        public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+    }
+}
