@@ -22,7 +22,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
 
-        public override bool Equals(object other) { return other is Object o ? this == o : other is null && destroyed; }
+        public override bool Equals(object other) { return ReferenceEquals(this, other) || (other is null && destroyed); }
 
         public override int GetHashCode() { return id; }
 
