@@ -12,7 +12,5 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
     }
 }
