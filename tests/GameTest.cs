@@ -22,10 +22,16 @@ public abstract class GameTest
     /// <summary>The first active object whose name, or path ending, is name.</summary>
     protected static GameObject Find(string name)
     {
-        var found = new List<GameObject>();
-        foreach (var root in Engine.Roots) Collect(root.transform, root.name, name, found);
+        var found = Matches(name);
         Assert.NotEmpty(found);
         return found[0];
+    }
+
+    static List<GameObject> Matches(string name)
+    {
+        var found = new List<GameObject>();
+        foreach (var root in Engine.Roots) Collect(root.transform, root.name, name, found);
+        return found;
     }
 
     static void Collect(Transform t, string path, string name, List<GameObject> found)
@@ -35,12 +41,7 @@ public abstract class GameTest
         for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), path + "/" + t.GetChild(i).name, name, found);
     }
 
-    protected static bool IsActive(string name)
-    {
-        var found = new List<GameObject>();
-        foreach (var root in Engine.Roots) Collect(root.transform, root.name, name, found);
-        return found.Count > 0;
-    }
+    protected static bool IsActive(string name) { return Matches(name).Count > 0; }
 
     protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 

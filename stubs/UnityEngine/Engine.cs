@@ -118,10 +118,11 @@ namespace UnityEngine
             foreach (var c in t.children.ToList()) Collect(c, list);
         }
 
-        static List<MonoBehaviour> Running()
+        static List<MonoBehaviour> Running() { return Behaviours().Where(b => b.started).ToList(); }
+
+        static IEnumerable<MonoBehaviour> Behaviours()
         {
-            return SceneOrder().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-                .Where(b => b.started).ToList();
+            return SceneOrder().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>());
         }
 
         static void Message(MonoBehaviour b, string name)
@@ -135,8 +136,7 @@ namespace UnityEngine
         {
             while (true)
             {
-                var due = SceneOrder().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
-                    .Where(b => b.awoken && !b.started && b.enabled).ToList();
+                var due = Behaviours().Where(b => b.awoken && !b.started && b.enabled).ToList();
                 if (due.Count == 0) return;
                 foreach (var b in due)
                 {
