@@ -81,7 +81,7 @@ public static class Program
     static void Collect(Transform t, string path, string name, List<GameObject> matches)
     {
         if (!t.gameObject.activeInHierarchy) return;
-        if (t.name == name || path.EndsWith("/" + name)) matches.Add(t.gameObject);
+        if (t.name == name || path == name || path.EndsWith("/" + name)) matches.Add(t.gameObject);
         for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), path + "/" + t.GetChild(i).name, name, matches);
     }
 
@@ -101,6 +101,8 @@ public static class Program
         if (slider != null) parts.Add("[" + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "/" + slider.maxValue.ToString("0.##", CultureInfo.InvariantCulture) + "]");
         Button button = t.GetComponent<Button>();
         if (button != null && !button.enabled) parts.Add("(disabled)");
+        Renderer renderer = t.GetComponent<Renderer>();
+        if (renderer != null && !renderer.enabled) parts.Add("(hidden)");
         Console.WriteLine(new string(' ', depth * 2) + string.Join(" ", parts));
         for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1);
     }

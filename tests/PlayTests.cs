@@ -50,8 +50,10 @@ public class PlayTests : GameTest
         Assert.Equal(0, PlayerContorller.Instance.upForceMf);
         Land(open[1].gameObject);
 
-        PlayerContorller.Instance.targetList = Get<TargetList>("GameScene3(Clone)/TargetList");
+        Land("GameScene2(Clone)/TargetList/Target3");
+        Land("GameScene2(Clone)/TargetList/Target4");
         open = PlayerContorller.Instance.targetList.targetsActivation;
+        Assert.Same(Get<TargetList>("GameScene3(Clone)/TargetList"), PlayerContorller.Instance.targetList);
         Assert.Equal(3, open.Count);
         Engine.PointerDown(Find("ButtonPress"));
         Engine.Run(0.5f);
@@ -101,6 +103,14 @@ public class PlayTests : GameTest
         Assert.Equal("GameScene3(Clone)", scenes.nextScene.name);
         Assert.Equal(Find("GameScene2(Clone)/EndPoint/NextStart").transform.position.y, scenes.nextScene.position.y);
         Assert.Same(Get<TargetList>("GameScene2(Clone)/TargetList"), PlayerContorller.Instance.targetList);
+
+        Land(PlayerContorller.Instance.targetList.targetsActivation[0].gameObject);
+        Land("GameScene2(Clone)/TargetList/Target3");
+        Land("GameScene2(Clone)/TargetList/Target4");
+        Assert.Equal("GameScene3(Clone)", scenes.currentScene.name);
+        Assert.Equal("GameScene4(Clone)", scenes.nextScene.name);
+        Assert.Equal(Find("GameScene3(Clone)/EndPoint/NextStart").transform.position.y, scenes.nextScene.position.y);
+        Assert.Same(Get<TargetList>("GameScene3(Clone)/TargetList"), PlayerContorller.Instance.targetList);
     }
 
     [Fact]
@@ -185,8 +195,6 @@ public class PlayTests : GameTest
         Click("noSellButton");
         Assert.False(IsActive("BusinessPanel(Clone)"));
 
-        Click("Answer");
-        Click("HappinessPanel(Clone)/CloseButton");
         Land("QuestionNPC");
         Assert.True(IsActive("HappinessPanel(Clone)"));
         Assert.Equal(JsonParse.ParsePsychologicalTestJson()[1].question, Get<TextMesh>("QuestionNPC/problem/problemText").text);
