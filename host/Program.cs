@@ -96,6 +96,8 @@ public static class Program
         var parts = new List<string> { t.name };
         Text text = t.GetComponent<Text>();
         if (text != null && text.enabled && text.text != "") parts.Add("\"" + text.text + "\"");
+        TextMesh textMesh = t.GetComponent<TextMesh>();
+        if (textMesh != null && textMesh.text != "") parts.Add("\"" + textMesh.text + "\"");
         Slider slider = t.GetComponent<Slider>();
         if (slider != null) parts.Add("[" + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "/" + slider.maxValue.ToString("0.##", CultureInfo.InvariantCulture) + "]");
         Button button = t.GetComponent<Button>();
