@@ -79,8 +79,9 @@ class AndroidADTest : Singleton<AndroidADTest>
 
 	public void OnAdReward()
 	{
-		// Clearing loadReward here stops Update from also running Beborn for the same ad.
-		if (mFlag == 1)
+		// Clearing loadReward here stops Update from also running Beborn for the same ad; a reward
+		// that comes after the fallback has revived the player is ignored.
+		if (mFlag == 1 && loadReward)
 		{
 			rewardCDTime = 2;
 			loadReward = false;

@@ -48,7 +48,7 @@ public class AudioManager : Singleton<AudioManager>
     public AudioClip GetAudio(mAudioType audioType, string str)
     {
         // Returns null and logs when no clip matches the path.
-        AudioClip audio = Resources.Load("Audios\\" + audioType + "\\" + str) as AudioClip;
+        AudioClip audio = Resources.Load("Audios/" + audioType + "/" + str) as AudioClip;
         if (audio != null)
             return audio;
         Debug.Log("找不到" + str + "对应的AudioClip");
@@ -57,7 +57,7 @@ public class AudioManager : Singleton<AudioManager>
     public AudioClip GetStepAudio(mAudioType audioType, string str)
     {
         // The int Range gives a suffix from 1 to 4.
-        AudioClip audio = Resources.Load("Audios\\" + audioType + "\\" + str + Random.Range(1, 5)) as AudioClip;
+        AudioClip audio = Resources.Load("Audios/" + audioType + "/" + str + Random.Range(1, 5)) as AudioClip;
         if (audio != null)
             return audio;
         Debug.Log("找不到" + str + "对应的AudioClip");

@@ -40,6 +40,7 @@ public class MessagePanel : BasePanel
         // showTime seconds.
         int sibling = transform.parent.childCount-1;
         transform.SetSiblingIndex(sibling);
+        CancelInvoke("Hide");
         Invoke("Hide", showTime);
     }
 

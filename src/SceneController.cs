@@ -48,6 +48,7 @@ public class SceneController : Singleton<SceneController>
 					Destroy(gameRefList.GetChild(i).gameObject);
 				}
             }
+			lastScene = null;
 		}
 
 		

@@ -284,7 +284,7 @@ public class SkinPropertyPanel : BasePanel
                 if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(i, out data))
                 {
                     selectCount = 1;
-                    Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(i, out data);
+                    Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
                 }
                 string[] ids = data.skinIDList.Split(',');
                 for (int j = 0; j < ids.Length; j++)
@@ -355,7 +355,7 @@ public class SkinPropertyPanel : BasePanel
                 if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(i, out data))
                 {
                     selectCount = 1;
-                    Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(i, out data);
+                    Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
                 }
                 string[] ids = data.skinIDList.Split(',');
                 for (int j = 0; j < ids.Length; j++)

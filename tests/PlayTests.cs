@@ -144,6 +144,8 @@ public class PlayTests : GameTest
         Engine.Run(2);
         Assert.True(PlayerContorller.Instance.canCol);
         Assert.True(body.useGravity);
+        Find("AndroidADTest").SendMessage("OnAdReward");
+        Assert.True(PlayerContorller.Instance.canCol);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Unity's MonoBehaviour: the engine calls Awake, Start, FixedUpdate and Update; Invoke and coroutines.
+// Stand-in for Unity's MonoBehaviour: the engine calls Awake, Start, FixedUpdate and Update; Invoke, CancelInvoke and coroutines.
 using System.Collections;
 
 namespace UnityEngine
@@ -8,6 +8,11 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Engine.invokes.Add((this, methodName, Engine.now + time));
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
