@@ -19,7 +19,7 @@ public class DiePanel : BasePanel
     }
     private void Again()
     {
-        Singleton<PlayerContorller>.Instance.Beborn();
+        PlayerContorller.Instance.Beborn();
         UIManager.Instance.PopPanel();
     }
 

@@ -96,20 +96,20 @@ public class GamePanel : BasePanel
     //压入商业界面
     private void PushProperty()
     {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI, "Join");
+        AudioManager.Instance.PlayUISound(mAudioType.UI, "Join");
         UIManager.Instance.PushPanel(UIPanelType.Property);
 
 
     }
     //压入幸福测试界面
     private void PushHappiness() {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI, "Join");
+        AudioManager.Instance.PlayUISound(mAudioType.UI, "Join");
         UIManager.Instance.PushPanel(UIPanelType.Happiness);
     }
     //压入皮肤界面
     private void PushSkin()
     {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI, "Join");
+        AudioManager.Instance.PlayUISound(mAudioType.UI, "Join");
         UIManager.Instance.PushPanel(UIPanelType.Skin);
     }
 

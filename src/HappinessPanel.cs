@@ -31,10 +31,10 @@ public class HappinessPanel : BasePanel
         // Starts from all 28 answered and drops one for each entry still "N"; with 3 "N" entries
         // the label reads 25/28. Entries 1 through Count are read, so the list is indexed from 1.
         int count = 28;
-        for (int i = 1; i < Singleton<GameManager>.Instance.PersonalityList.Count + 1; i++)
+        for (int i = 1; i < GameManager.Instance.PersonalityList.Count + 1; i++)
         {
             Debug.Log("PushAnswerCount:i:" + i);
-            if (Singleton<GameManager>.Instance.PersonalityList[i] == "N")
+            if (GameManager.Instance.PersonalityList[i] == "N")
                 count--;
         }
         answerCount.text = count + "/" + 28;
@@ -55,14 +55,14 @@ public class HappinessPanel : BasePanel
     //页面关闭
     private void ClosePanel()
     {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI,"Exit");
-        Singleton<UIManager>.Instance.PopPanel();
+        AudioManager.Instance.PlayUISound(mAudioType.UI,"Exit");
+        UIManager.Instance.PopPanel();
     }
 
     //前往性格测试
     private void Personality()
     {
-        Singleton<UIManager>.Instance.PushPanel(UIPanelType.Personalitys);
+        UIManager.Instance.PushPanel(UIPanelType.Personalitys);
     }
 
     public override void OnEnter()
@@ -70,15 +70,15 @@ public class HappinessPanel : BasePanel
         base.OnEnter();
         EnterAnimation();
         //显示插屏广告
-        Singleton<AndroidADTest>.Instance.showInterstitialAd();
+        AndroidADTest.Instance.showInterstitialAd();
         //展示广告
-        Singleton<AndroidADTest>.Instance.showFeedAdBool = true;
-        Singleton<AndroidADTest>.Instance.showBanner(false);
+        AndroidADTest.Instance.showFeedAdBool = true;
+        AndroidADTest.Instance.showBanner(false);
 
         //生成所有心里测试的题目
         Dictionary<int, PsychologicalTestData> dic = JsonParse.ParsePsychologicalTestJson();
         //反序列化测试问题状态
-        Singleton<GameManager>.Instance.SerializePersonalityList();
+        GameManager.Instance.SerializePersonalityList();
         // Rows are built after the stored answer states are loaded, so each row and the count
         // below read current values.
         foreach (int i in dic.Keys)
@@ -87,9 +87,9 @@ public class HappinessPanel : BasePanel
             content.GetComponent<HappinesContent>().onInit(dic[i]);
         }
         int count = 28;
-        for (int i = 1; i < Singleton<GameManager>.Instance.PersonalityList.Count + 1; i++)
+        for (int i = 1; i < GameManager.Instance.PersonalityList.Count + 1; i++)
         {
-            if (Singleton<GameManager>.Instance.PersonalityList[i] == "N")
+            if (GameManager.Instance.PersonalityList[i] == "N")
                 count--;
         }
 
@@ -103,7 +103,7 @@ public class HappinessPanel : BasePanel
     public override void OnPause()
     {
         base.OnPause();
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showFeedAd(false);
         // Destroy is deferred to the end of the frame, so childCount and the indices stay fixed
         // while this loop runs.
         for(int i=0;i<viewport.childCount;i++)
@@ -119,20 +119,20 @@ public class HappinessPanel : BasePanel
         base.OnResume();
         EnterAnimation();
         //显示广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(true);
+        AndroidADTest.Instance.showFeedAd(true);
         //生成所有心里测试的题目
         Dictionary<int, PsychologicalTestData> dic = JsonParse.ParsePsychologicalTestJson();
         //反序列化测试问题状态
-        Singleton<GameManager>.Instance.SerializePersonalityList();
+        GameManager.Instance.SerializePersonalityList();
         foreach (int i in dic.Keys)
         {
             GameObject content = Instantiate(Resources.Load("UIPanel/UIEntity/Content") as GameObject, Vector3.zero, Quaternion.identity, viewport);
             content.GetComponent<HappinesContent>().onInit(dic[i]);
         }
         int count = 28;
-        for (int i = 1; i < Singleton<GameManager>.Instance.PersonalityList.Count + 1; i++)
+        for (int i = 1; i < GameManager.Instance.PersonalityList.Count + 1; i++)
         {
-            if (Singleton<GameManager>.Instance.PersonalityList[i] == "N")
+            if (GameManager.Instance.PersonalityList[i] == "N")
                 count--;
         }
         PushAnswerCount();
@@ -144,9 +144,9 @@ public class HappinessPanel : BasePanel
         base.OnExit();
         HideAnimation();
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showFeedAd(false);
         // The banner hidden in OnEnter comes back only here, when the panel is closed.
-        Singleton<AndroidADTest>.Instance.showBanner(true);
+        AndroidADTest.Instance.showBanner(true);
         for (int i = 0; i < viewport.childCount; i++)
             Destroy(viewport.GetChild(i).gameObject);
     }

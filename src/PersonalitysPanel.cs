@@ -22,7 +22,7 @@ public class PersonalitysPanel : BasePanel
     //页面关闭
     private void ClosePanel()
     {
-        Singleton<UIManager>.Instance.PopPanel();
+        UIManager.Instance.PopPanel();
     }
 
     public override void OnEnter()
@@ -30,13 +30,13 @@ public class PersonalitysPanel : BasePanel
         base.OnEnter();
         EnterAnimation();
         //显示插屏广告
-        Singleton<AndroidADTest>.Instance.showInterstitialAd();
+        AndroidADTest.Instance.showInterstitialAd();
         //展示广告
-        Singleton<AndroidADTest>.Instance.showFeedAdBool = true;
-        Singleton<AndroidADTest>.Instance.showBanner(false);
+        AndroidADTest.Instance.showFeedAdBool = true;
+        AndroidADTest.Instance.showBanner(false);
         // The type string comes from the stored answers and is the key into the parsed personality
         // data; that entry must hold at least two strings, features then occupation.
-        string type = Singleton<GameManager>.Instance.PersonalityTest(Singleton<GameManager>.Instance.playerStats.characterData.personalityList);
+        string type = GameManager.Instance.PersonalityTest(GameManager.Instance.playerStats.characterData.personalityList);
         string[] result = JsonParse.ParsePersonalitJson()[type.ToString()];
         typeText.text = type;
         featuresText.GetComponent<Text>().text = result[0];
@@ -52,7 +52,7 @@ public class PersonalitysPanel : BasePanel
         base.OnPause();
         HideAnimation();
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showFeedAd(false);
     }
 
     public override void OnResume()
@@ -60,9 +60,9 @@ public class PersonalitysPanel : BasePanel
         base.OnResume();
         EnterAnimation();
         //显示广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(true);
+        AndroidADTest.Instance.showFeedAd(true);
         // Recomputed on resume so the result follows any answers changed on a screen above.
-        string type = Singleton<GameManager>.Instance.PersonalityTest(Singleton<GameManager>.Instance.playerStats.characterData.personalityList);
+        string type = GameManager.Instance.PersonalityTest(GameManager.Instance.playerStats.characterData.personalityList);
         string[] result = JsonParse.ParsePersonalitJson()[type.ToString()];
         typeText.text = type;
         featuresText.GetComponent<Text>().text = result[0];
@@ -75,8 +75,8 @@ public class PersonalitysPanel : BasePanel
         base.OnExit();
         HideAnimation();
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
-        Singleton<AndroidADTest>.Instance.showBanner(true);
+        AndroidADTest.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showBanner(true);
     }
 
 

@@ -133,7 +133,7 @@ public void StartGame()
 	{
 		power = playerData.characterData.baseHappiness;
 		playerAni.SetBool("isJumping", false);
-		Singleton<SaveManager>.Instance.LoadPlayerData();
+		SaveManager.Instance.LoadPlayerData();
 		this.transform.position = GameObject.Find("StartPoint").transform.position;
 	}
 
@@ -141,7 +141,7 @@ public void StartGame()
 	{
 		power = playerData.characterData.baseHappiness;
 		playerAni.SetBool("isJumping",true );
-		Singleton<SaveManager>.Instance.LoadPlayerData();
+		SaveManager.Instance.LoadPlayerData();
 	}
 
 	/// <summary>
@@ -151,8 +151,8 @@ public void StartGame()
 	{
 		// Stage counter goes up before loading, so the new current scene is that stage and the
 		// next prefab is stage + 1.
-		Singleton<SceneController>.Instance.temporaryStage +=1;
-		Singleton<SceneController>.Instance.LoadNextLevel(Singleton<SceneController>.Instance.temporaryStage);
+		SceneController.Instance.temporaryStage +=1;
+		SceneController.Instance.LoadNextLevel(SceneController.Instance.temporaryStage);
 	}
 
 	/// <summary>
@@ -321,9 +321,9 @@ public void StartGame()
 	/// </summary>
 	public void Beborn()
 	{
-		Singleton<SceneController>.Instance.temporaryStage = 1;
+		SceneController.Instance.temporaryStage = 1;
 		DropOut();
-		Singleton<SceneController>.Instance.StartGameLoadLevel(GameManager.Instance.playerStats);
+		SceneController.Instance.StartGameLoadLevel(GameManager.Instance.playerStats);
 		playerRig.useGravity = true;
 		canCol = true;
 	}
@@ -332,8 +332,8 @@ public void StartGame()
 	/// </summary>
 	public void SellOutBeborn()
 	{
-		Singleton<SceneController>.Instance.temporaryStage = 1;
-		Singleton<SceneController>.Instance.StartGameLoadLevel(GameManager.Instance.playerStats);
+		SceneController.Instance.temporaryStage = 1;
+		SceneController.Instance.StartGameLoadLevel(GameManager.Instance.playerStats);
 		playerRig.useGravity = true;
 		Debug.Log("SellOutBeborn");
 		SellOut();

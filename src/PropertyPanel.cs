@@ -32,8 +32,8 @@ public class PropertyPanel : BasePanel
     //页面关闭
     private void ClosePanel()
     {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI,"Exit");
-        Singleton<UIManager>.Instance.PopPanel();
+        AudioManager.Instance.PlayUISound(mAudioType.UI,"Exit");
+        UIManager.Instance.PopPanel();
     }
 
     /// <summary>
@@ -43,9 +43,9 @@ public class PropertyPanel : BasePanel
     {
 
         // The happiness bonus shows 1.5 times the current level; level 4 reads 6.
-        happinesAddText.text = "幸福感加成："+ (Singleton<PlayerContorller>.Instance.playerData.characterData.currentHappinessLevel*1.5f);
-        coinAddText.text = "金钱获取："+ Singleton<PlayerContorller>.Instance.playerData.characterData.coinAdd;
-        coinText.text = "金钱：" + Singleton<PlayerContorller>.Instance.playerData.characterData.coin;
+        happinesAddText.text = "幸福感加成："+ (PlayerContorller.Instance.playerData.characterData.currentHappinessLevel*1.5f);
+        coinAddText.text = "金钱获取："+ PlayerContorller.Instance.playerData.characterData.coinAdd;
+        coinText.text = "金钱：" + PlayerContorller.Instance.playerData.characterData.coin;
     }
 
 
@@ -58,14 +58,14 @@ public class PropertyPanel : BasePanel
         base.OnEnter();
         EnterAnimation();
         //显示插屏广告
-        Singleton<AndroidADTest>.Instance.showInterstitialAd();
+        AndroidADTest.Instance.showInterstitialAd();
         //展示广告
-        Singleton<AndroidADTest>.Instance.showFeedAdBool = true;
-        Singleton<AndroidADTest>.Instance.showBanner(false);
+        AndroidADTest.Instance.showFeedAdBool = true;
+        AndroidADTest.Instance.showBanner(false);
         //页面数据或值更新
         PushText();
         //反序列化页
-        Singleton<GameManager>.Instance.SerializePropertyList();
+        GameManager.Instance.SerializePropertyList();
         //生成所有地产的题目
         Dictionary<int, PropertyData> dic = JsonParse.ParsePropertyJson();
         // Figures are written before the rows are built, and property states are loaded first so
@@ -89,7 +89,7 @@ public class PropertyPanel : BasePanel
         base.OnPause();
         HideAnimation();
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showFeedAd(false);
         // Destroy is deferred to the end of the frame, so this index loop visits every child.
         for (int i = 0; i < viewport.childCount; i++)
             Destroy(viewport.GetChild(i).gameObject);
@@ -100,11 +100,11 @@ public class PropertyPanel : BasePanel
         base.OnResume();
         EnterAnimation();
         //展示广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(true);
+        AndroidADTest.Instance.showFeedAd(true);
         //页面数据或值更新
         PushText();
         //反序列化页
-        Singleton<GameManager>.Instance.SerializePropertyList();
+        GameManager.Instance.SerializePropertyList();
         //生成所有地产的题目
         Dictionary<int, PropertyData> dic = JsonParse.ParsePropertyJson();
         foreach (int i in dic.Keys)
@@ -123,9 +123,9 @@ public class PropertyPanel : BasePanel
         base.OnExit();
         HideAnimation();
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showFeedAd(false);
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showBanner(true);
+        AndroidADTest.Instance.showBanner(true);
         for (int i = 0; i < viewport.childCount; i++)
             Destroy(viewport.GetChild(i).gameObject);
     }

@@ -27,7 +27,7 @@ public class QuestionsPanel : BasePanel
     //页面关闭
     private void ClosePanel()
     {
-        Singleton<UIManager>.Instance.PopPanel();
+        UIManager.Instance.PopPanel();
     }
     /// <summary>
     /// 点击的图片对应A时候
@@ -37,9 +37,9 @@ public class QuestionsPanel : BasePanel
         // HappinesContentI picks which answer slot is written. The list is saved before PopPanel
         // because the happiness screen reloads it in OnResume, which would otherwise bring back
         // the old value.
-        Singleton<GameManager>.Instance.PersonalityList[Singleton<GameManager>.Instance.HappinesContentI] = "A";
-        Singleton<GameManager>.Instance.DeserializationPersonalityList();
-        Singleton<UIManager>.Instance.PopPanel();
+        GameManager.Instance.PersonalityList[GameManager.Instance.HappinesContentI] = "A";
+        GameManager.Instance.DeserializationPersonalityList();
+        UIManager.Instance.PopPanel();
     }
     /// <summary>
     /// 点击的图片对应B时候
@@ -47,9 +47,9 @@ public class QuestionsPanel : BasePanel
     private void B()
     {
         // Same as A, storing "B" instead.
-        Singleton<GameManager>.Instance.PersonalityList[Singleton<GameManager>.Instance.HappinesContentI] = "B";
-        Singleton<GameManager>.Instance.DeserializationPersonalityList();
-        Singleton<UIManager>.Instance.PopPanel();
+        GameManager.Instance.PersonalityList[GameManager.Instance.HappinesContentI] = "B";
+        GameManager.Instance.DeserializationPersonalityList();
+        UIManager.Instance.PopPanel();
     }
     public override void OnEnter()
     {
@@ -58,12 +58,12 @@ public class QuestionsPanel : BasePanel
         // HappinesContentI and psychologicalTestData must both refer to the chosen question before
         // this panel opens: sprites come from Image/MBTI/<index>/A and /B, texts from the data.
         // Resources.Load gives null for a missing sprite, leaving the button with no sprite.
-        spriteA = Resources.Load("Image/MBTI/" + Singleton<GameManager>.Instance.HappinesContentI + "/A", typeof(Sprite)) as Sprite;
-        spriteB = Resources.Load("Image/MBTI/" + Singleton<GameManager>.Instance.HappinesContentI + "/B", typeof(Sprite)) as Sprite;
+        spriteA = Resources.Load("Image/MBTI/" + GameManager.Instance.HappinesContentI + "/A", typeof(Sprite)) as Sprite;
+        spriteB = Resources.Load("Image/MBTI/" + GameManager.Instance.HappinesContentI + "/B", typeof(Sprite)) as Sprite;
         btnA.GetComponent<Image>().sprite = spriteA;
         btnB.GetComponent<Image>().sprite = spriteB;
-        TextA.text = Singleton<GameManager>.Instance.psychologicalTestData.answerA;
-        TextB.text = Singleton<GameManager>.Instance.psychologicalTestData.answerB;
+        TextA.text = GameManager.Instance.psychologicalTestData.answerA;
+        TextB.text = GameManager.Instance.psychologicalTestData.answerB;
     }
 
     public override void OnPause()
@@ -76,12 +76,12 @@ public class QuestionsPanel : BasePanel
     {
         base.OnResume();
         EnterAnimation();
-        spriteA = Resources.Load("Image/MBTI/" + Singleton<GameManager>.Instance.HappinesContentI +"/A", typeof(Sprite)) as Sprite;
-        spriteB = Resources.Load("Image/MBTI/" + Singleton<GameManager>.Instance.HappinesContentI + "/B", typeof(Sprite)) as Sprite;
+        spriteA = Resources.Load("Image/MBTI/" + GameManager.Instance.HappinesContentI +"/A", typeof(Sprite)) as Sprite;
+        spriteB = Resources.Load("Image/MBTI/" + GameManager.Instance.HappinesContentI + "/B", typeof(Sprite)) as Sprite;
         btnA.GetComponent<Image>().sprite = spriteA;
         btnB.GetComponent<Image>().sprite = spriteB;
-        TextA.text = Singleton<GameManager>.Instance.psychologicalTestData.answerA;
-        TextB.text = Singleton<GameManager>.Instance.psychologicalTestData.answerB;
+        TextA.text = GameManager.Instance.psychologicalTestData.answerA;
+        TextB.text = GameManager.Instance.psychologicalTestData.answerB;
     }
 
     public override void OnExit()

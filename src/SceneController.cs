@@ -33,7 +33,7 @@ public class SceneController : Singleton<SceneController>
     public void StartGameLoadLevel(CharacterStats playerdata)
     {
         // Saves before rebuilding the level.
-        Singleton<SaveManager>.Instance.SavePlayerData();
+        SaveManager.Instance.SavePlayerData();
 
         // Restart path: clears old chunks and everything under gameRefList before building anew.
         if (currentScene!=null)

@@ -17,8 +17,8 @@ public class SetGamePanel : BasePanel
         musicEffSlider = transform.Find("musicEffSlider").GetComponent<Slider>();
         // Sliders take the stored audio values before the first FixedUpdate, which would otherwise
         // push the slider defaults back. Awake runs once, so later outside changes are not read.
-        musicSlider.value = Singleton<AudioManager>.Instance.musicValue;
-        musicEffSlider.value = Singleton<AudioManager>.Instance.musicEffValue;
+        musicSlider.value = AudioManager.Instance.musicValue;
+        musicEffSlider.value = AudioManager.Instance.musicEffValue;
     }
 
     /// <summary>
@@ -28,15 +28,15 @@ public class SetGamePanel : BasePanel
     {
         // Runs every fixed step while the panel is active; music volume is applied live, while
         // effect volume is only stored.
-        Singleton<AudioManager>.Instance.BgSoundValue(musicSlider.value);
-        Singleton<AudioManager>.Instance.musicValue = musicSlider.value;
-        Singleton<AudioManager>.Instance.musicEffValue = musicEffSlider.value;
+        AudioManager.Instance.BgSoundValue(musicSlider.value);
+        AudioManager.Instance.musicValue = musicSlider.value;
+        AudioManager.Instance.musicEffValue = musicEffSlider.value;
     }
 
     //页面关闭
     private void ClosePanel()
     {
-        Singleton<UIManager>.Instance.PopPanel();
+        UIManager.Instance.PopPanel();
     }
 
     public override void OnEnter()
@@ -44,10 +44,10 @@ public class SetGamePanel : BasePanel
         base.OnEnter();
         EnterAnimation();
         //显示插屏广告
-        Singleton<AndroidADTest>.Instance.showInterstitialAd();
-        Singleton<AndroidADTest>.Instance.showBanner(false);
+        AndroidADTest.Instance.showInterstitialAd();
+        AndroidADTest.Instance.showBanner(false);
         //展示广告
-        Singleton<AndroidADTest>.Instance.showFeedAdBool = true;
+        AndroidADTest.Instance.showFeedAdBool = true;
     }
 
     public override void OnPause()
@@ -56,10 +56,10 @@ public class SetGamePanel : BasePanel
         HideAnimation();
         // Volumes are copied into the player data on both pause and exit, so either path keeps the
         // latest slider values.
-        Singleton<PlayerContorller>.Instance.playerData.characterData.musicValue = musicSlider.value;
-        Singleton<PlayerContorller>.Instance.playerData.characterData.musicEffValue = musicEffSlider.value;
+        PlayerContorller.Instance.playerData.characterData.musicValue = musicSlider.value;
+        PlayerContorller.Instance.playerData.characterData.musicEffValue = musicEffSlider.value;
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showFeedAd(false);
     }
 
     public override void OnResume()
@@ -67,7 +67,7 @@ public class SetGamePanel : BasePanel
         base.OnResume();
         EnterAnimation();
         //显示广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(true);
+        AndroidADTest.Instance.showFeedAd(true);
     }
 
     public override void OnExit()
@@ -75,10 +75,10 @@ public class SetGamePanel : BasePanel
         base.OnExit();
         HideAnimation();
         //隐藏广告
-        Singleton<AndroidADTest>.Instance.showFeedAd(false);
-        Singleton<AndroidADTest>.Instance.showBanner(true);
-        Singleton<PlayerContorller>.Instance.playerData.characterData.musicValue = musicSlider.value;
-        Singleton<PlayerContorller>.Instance.playerData.characterData.musicEffValue = musicEffSlider.value;
+        AndroidADTest.Instance.showFeedAd(false);
+        AndroidADTest.Instance.showBanner(true);
+        PlayerContorller.Instance.playerData.characterData.musicValue = musicSlider.value;
+        PlayerContorller.Instance.playerData.characterData.musicEffValue = musicEffSlider.value;
     }
 
 

@@ -46,44 +46,44 @@ public class SkinPropertyPanel : BasePanel
 
     private void ClosePanel()
     {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI, "Exit");
-        Singleton<UIManager>.Instance.PopPanel();
+        AudioManager.Instance.PlayUISound(mAudioType.UI, "Exit");
+        UIManager.Instance.PopPanel();
 
     }
 
 
     public void BuySkin()
     {
-       string skinState= Singleton<GameManager>.Instance.skinPropertyList[selectCount];
+       string skinState= GameManager.Instance.skinPropertyList[selectCount];
        SkinPropertyData data = null;
         // If the key has no data, fall back to skin 1 so data is never null below.
-        if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
+        if (!GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
         {
             selectCount = 1;
-            Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
+            GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
         // skinState keeps the value read before this branch. A skin bought here becomes "C" but
         // does not also go through the "Y" branch.
         if(skinState == "N") {
 
-            Singleton<GameManager>.Instance.SerializeSkinPropertyList();
+            GameManager.Instance.SerializeSkinPropertyList();
             // Coins equal to the price are enough.
-            if (Singleton<PlayerContorller>.Instance.playerData.characterData.coin >= data.price)
+            if (PlayerContorller.Instance.playerData.characterData.coin >= data.price)
             {
                 // Demote the currently worn skin before marking the new one, keeping a single "C".
-                for (int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+                for (int i = 1; i <= GameManager.Instance.skinPropertyList.Count; i++)
                 {
-                    if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
+                    if (GameManager.Instance.skinPropertyList[i] == "C")
                     {
-                        Singleton<GameManager>.Instance.skinPropertyList[i] = "Y";
+                        GameManager.Instance.skinPropertyList[i] = "Y";
                     }
 
                 }
-                Singleton<GameManager>.Instance.skinPropertyList[selectCount] ="C";
-                Singleton<GameManager>.Instance.DeserializationSkinPropertyList();
+                GameManager.Instance.skinPropertyList[selectCount] ="C";
+                GameManager.Instance.DeserializationSkinPropertyList();
                 // Coins are only deducted on the success path, after the state change.
-                Singleton<PlayerContorller>.Instance.playerData.characterData.coin -= data.price;
-                Singleton<AndroidADTest>.Instance.showInterstitialAd2();
+                PlayerContorller.Instance.playerData.characterData.coin -= data.price;
+                AndroidADTest.Instance.showInterstitialAd2();
                 
 
             }
@@ -95,23 +95,23 @@ public class SkinPropertyPanel : BasePanel
         }
         if(skinState == "Y")
         {
-            Singleton<GameManager>.Instance.SerializeSkinPropertyList();
-            for (int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+            GameManager.Instance.SerializeSkinPropertyList();
+            for (int i = 1; i <= GameManager.Instance.skinPropertyList.Count; i++)
             {
-                if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
+                if (GameManager.Instance.skinPropertyList[i] == "C")
                 {
-                    Singleton<GameManager>.Instance.skinPropertyList[i] = "Y";
+                    GameManager.Instance.skinPropertyList[i] = "Y";
                 }
 
             }
-            Singleton<GameManager>.Instance.skinPropertyList[selectCount] ="C";
-            Singleton<GameManager>.Instance.DeserializationSkinPropertyList();
+            GameManager.Instance.skinPropertyList[selectCount] ="C";
+            GameManager.Instance.DeserializationSkinPropertyList();
 
        
 
         }
         // Re-read the state after the change so the label shows the new status.
-        skinState= Singleton<GameManager>.Instance.skinPropertyList[selectCount];
+        skinState= GameManager.Instance.skinPropertyList[selectCount];
        
 
         if (skinState == "N")
@@ -126,7 +126,7 @@ public class SkinPropertyPanel : BasePanel
         {
             buyButton.transform.GetChild(0).GetComponent<Text>().text = "穿戴";
         }
-        coin.text = "你的金币：" + Singleton<PlayerContorller>.Instance.playerData.characterData.coin;
+        coin.text = "你的金币：" + PlayerContorller.Instance.playerData.characterData.coin;
     }
 
 
@@ -139,14 +139,14 @@ public class SkinPropertyPanel : BasePanel
     {
         selectCount++;
         SkinPropertyData data = null;
-        if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
+        if (!GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
         {
             selectCount = 1;
-            Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
+            GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
 
-        Singleton<GameManager>.Instance.SerializeSkinPropertyList();
-        string skinState = Singleton<GameManager>.Instance.skinPropertyList[selectCount];
+        GameManager.Instance.SerializeSkinPropertyList();
+        string skinState = GameManager.Instance.skinPropertyList[selectCount];
         if (skinState == "N")
         {
             buyButton.transform.GetChild(0).GetComponent<Text>().text = "购买" + data.price;
@@ -170,11 +170,11 @@ public class SkinPropertyPanel : BasePanel
             int id = int.Parse(ids[i]);
             if (id != 0)
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
             }
             else
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
             }
         }
     }
@@ -187,14 +187,14 @@ public class SkinPropertyPanel : BasePanel
     {
         selectCount--;
         SkinPropertyData data = null;
-        if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
+        if (!GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
         {
-            selectCount = Singleton<GameManager>.Instance.skinPropertyDataList.Count;
-            Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
+            selectCount = GameManager.Instance.skinPropertyDataList.Count;
+            GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
 
-        Singleton<GameManager>.Instance.SerializeSkinPropertyList();
-        string skinState = Singleton<GameManager>.Instance.skinPropertyList[selectCount];
+        GameManager.Instance.SerializeSkinPropertyList();
+        string skinState = GameManager.Instance.skinPropertyList[selectCount];
         if (skinState == "N")
         {
             buyButton.transform.GetChild(0).GetComponent<Text>().text = "购买" + data.price;
@@ -215,11 +215,11 @@ public class SkinPropertyPanel : BasePanel
             int id = int.Parse(ids[i]);
             if (id != 0)
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
             }
             else
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
             }
         }
     }
@@ -231,24 +231,24 @@ public class SkinPropertyPanel : BasePanel
     {
         base.OnEnter();
         EnterAnimation();
-        Singleton<GameManager>.Instance.SerializeSkinPropertyList();
-        coin.text = "你的金币："+Singleton<PlayerContorller>.Instance.playerData.characterData.coin;
-        Singleton<PlayerContorller>.Instance.skinCamera.SetActive(true);
+        GameManager.Instance.SerializeSkinPropertyList();
+        coin.text = "你的金币："+PlayerContorller.Instance.playerData.characterData.coin;
+        PlayerContorller.Instance.skinCamera.SetActive(true);
         // If several entries are "C", the last one wins. If none is, selectCount keeps its
         // previous value and the button label is left as it was.
-        for (int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+        for (int i = 1; i <= GameManager.Instance.skinPropertyList.Count; i++)
         {
-            if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
+            if (GameManager.Instance.skinPropertyList[i] == "C")
             {
                 selectCount = i;
                 buyButton.transform.GetChild(0).GetComponent<Text>().text = "穿戴中";
             }
         }
         SkinPropertyData data = null;
-        if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
+        if (!GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
         {
             selectCount = 1;
-            Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
+            GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
         skinName.text = data.Name;
         string[] ids = data.skinIDList.Split(',');
@@ -257,11 +257,11 @@ public class SkinPropertyPanel : BasePanel
             int id = int.Parse(ids[i]);
             if (id != 0)
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
             }
             else
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
             }
         }
     }
@@ -274,17 +274,17 @@ public class SkinPropertyPanel : BasePanel
     {
         base.OnPause();
         HideAnimation();
-        Singleton<PlayerContorller>.Instance.skinCamera.SetActive(false);
+        PlayerContorller.Instance.skinCamera.SetActive(false);
         // Unlike the index loops, this covers every key, including 0.
-        foreach (int i in Singleton<GameManager>.Instance.skinPropertyList.Keys)
+        foreach (int i in GameManager.Instance.skinPropertyList.Keys)
         {
-            if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
+            if (GameManager.Instance.skinPropertyList[i] == "C")
             {
                 SkinPropertyData data = null;
-                if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(i, out data))
+                if (!GameManager.Instance.skinPropertyDataList.TryGetValue(i, out data))
                 {
                     selectCount = 1;
-                    Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
+                    GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
                 }
                 string[] ids = data.skinIDList.Split(',');
                 for (int j = 0; j < ids.Length; j++)
@@ -292,11 +292,11 @@ public class SkinPropertyPanel : BasePanel
                     int id = int.Parse(ids[j]);
                     if (id != 0)
                     {
-                        Singleton<PlayerContorller>.Instance.transform.GetChild(j).GetComponent<Customizable>().SetToCount(id);
+                        PlayerContorller.Instance.transform.GetChild(j).GetComponent<Customizable>().SetToCount(id);
                     }
                     else
                     {
-                        Singleton<PlayerContorller>.Instance.transform.GetChild(j).GetComponent<Customizable>().InitializedItems(true);
+                        PlayerContorller.Instance.transform.GetChild(j).GetComponent<Customizable>().InitializedItems(true);
                     }
                 }
             }
@@ -307,21 +307,21 @@ public class SkinPropertyPanel : BasePanel
     {
         base.OnResume();
         EnterAnimation();
-        coin.text = "你的金币：" + Singleton<PlayerContorller>.Instance.playerData.characterData.coin;
-        Singleton<PlayerContorller>.Instance.skinCamera.SetActive(true);
-        for(int i = 1; i <= Singleton<GameManager>.Instance.skinPropertyList.Count; i++)
+        coin.text = "你的金币：" + PlayerContorller.Instance.playerData.characterData.coin;
+        PlayerContorller.Instance.skinCamera.SetActive(true);
+        for(int i = 1; i <= GameManager.Instance.skinPropertyList.Count; i++)
         {
-            if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
+            if (GameManager.Instance.skinPropertyList[i] == "C")
             {
                 selectCount = i;
                 buyButton.transform.GetChild(0).GetComponent<Text>().text = "穿戴中";
             }
         }
         SkinPropertyData data = null;
-        if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
+        if (!GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data))
         {
             selectCount = 1;
-            Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
+            GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
         skinName.text = data.Name;
         string[] ids = data.skinIDList.Split(',');
@@ -330,11 +330,11 @@ public class SkinPropertyPanel : BasePanel
             int id = int.Parse(ids[i]);
             if (id != 0)
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
             }
             else
             {
-                Singleton<PlayerContorller>.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
+                PlayerContorller.Instance.transform.GetChild(i).GetComponent<Customizable>().InitializedItems(true);
             }
         }
     }
@@ -346,16 +346,16 @@ public class SkinPropertyPanel : BasePanel
     {
         base.OnExit();
         HideAnimation();
-        Singleton<PlayerContorller>.Instance.skinCamera.SetActive(false);
-        foreach (int i in Singleton<GameManager>.Instance.skinPropertyList.Keys)
+        PlayerContorller.Instance.skinCamera.SetActive(false);
+        foreach (int i in GameManager.Instance.skinPropertyList.Keys)
         {
-            if (Singleton<GameManager>.Instance.skinPropertyList[i] == "C")
+            if (GameManager.Instance.skinPropertyList[i] == "C")
             {
                 SkinPropertyData data = null;
-                if (!Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(i, out data))
+                if (!GameManager.Instance.skinPropertyDataList.TryGetValue(i, out data))
                 {
                     selectCount = 1;
-                    Singleton<GameManager>.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
+                    GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
                 }
                 string[] ids = data.skinIDList.Split(',');
                 for (int j = 0; j < ids.Length; j++)
@@ -363,11 +363,11 @@ public class SkinPropertyPanel : BasePanel
                     int id = int.Parse(ids[j]);
                     if (id != 0)
                     {
-                        Singleton<PlayerContorller>.Instance.transform.GetChild(j).GetComponent<Customizable>().SetToCount(id);
+                        PlayerContorller.Instance.transform.GetChild(j).GetComponent<Customizable>().SetToCount(id);
                     }
                     else
                     {
-                        Singleton<PlayerContorller>.Instance.transform.GetChild(j).GetComponent<Customizable>().InitializedItems(true);
+                        PlayerContorller.Instance.transform.GetChild(j).GetComponent<Customizable>().InitializedItems(true);
                     }
                 }
             }

@@ -24,16 +24,16 @@ public class StartPanel : BasePanel
 
     private void StartGame()
     {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI, "Join");
-        Singleton<UIManager>.Instance.PushPanel(UIPanelType.Game);
-        Singleton<PlayerContorller>.Instance.Rigister();
+        AudioManager.Instance.PlayUISound(mAudioType.UI, "Join");
+        UIManager.Instance.PushPanel(UIPanelType.Game);
+        PlayerContorller.Instance.Rigister();
     }
 
     
     private void SetGame()
     {
-        Singleton<AudioManager>.Instance.PlayUISound(mAudioType.UI, "Join");
-        Singleton<UIManager>.Instance.PushPanel(UIPanelType.SetGame);
+        AudioManager.Instance.PlayUISound(mAudioType.UI, "Join");
+        UIManager.Instance.PushPanel(UIPanelType.SetGame);
     }
     // Update is called once per frame
     float cd= 1.5f;
