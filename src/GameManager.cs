@@ -96,10 +96,7 @@ public class GameManager : Singleton<GameManager>
         //初始化结果列表
         Dictionary<int,string> resList = new Dictionary<int, string>();
         //获取一下玩家的回答结果列表
-        StringBuilder sb = new StringBuilder();
-        sb.Append(data);
-
-        foreach (var item in sb.ToString().Split('^'))
+        foreach (var item in data.Split('^'))
         {
             var text = item.Split(',');
             int id = int.Parse(text[0]);

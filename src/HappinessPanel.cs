@@ -86,13 +86,6 @@ public class HappinessPanel : BasePanel
             GameObject content=Instantiate(Resources.Load("UIPanel/UIEntity/Content") as GameObject, Vector3.zero, Quaternion.identity, viewport);
             content.GetComponent<HappinesContent>().onInit(dic[i]);
         }
-        int count = 28;
-        for (int i = 1; i < GameManager.Instance.PersonalityList.Count + 1; i++)
-        {
-            if (GameManager.Instance.PersonalityList[i] == "N")
-                count--;
-        }
-
         PushAnswerCount();
     }
 
@@ -128,12 +121,6 @@ public class HappinessPanel : BasePanel
         {
             GameObject content = Instantiate(Resources.Load("UIPanel/UIEntity/Content") as GameObject, Vector3.zero, Quaternion.identity, viewport);
             content.GetComponent<HappinesContent>().onInit(dic[i]);
-        }
-        int count = 28;
-        for (int i = 1; i < GameManager.Instance.PersonalityList.Count + 1; i++)
-        {
-            if (GameManager.Instance.PersonalityList[i] == "N")
-                count--;
         }
         PushAnswerCount();
     }

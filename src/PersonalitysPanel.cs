@@ -37,10 +37,10 @@ public class PersonalitysPanel : BasePanel
         // The type string comes from the stored answers and is the key into the parsed personality
         // data; that entry must hold at least two strings, features then occupation.
         string type = GameManager.Instance.PersonalityTest(GameManager.Instance.playerStats.characterData.personalityList);
-        string[] result = JsonParse.ParsePersonalitJson()[type.ToString()];
+        string[] result = JsonParse.ParsePersonalitJson()[type];
         typeText.text = type;
-        featuresText.GetComponent<Text>().text = result[0];
-        occupationText.GetComponent<Text>().text = result[1];
+        featuresText.text = result[0];
+        occupationText.text = result[1];
     }
 
     /// <summary>
@@ -63,10 +63,10 @@ public class PersonalitysPanel : BasePanel
         AndroidADTest.Instance.showFeedAd(true);
         // Recomputed on resume so the result follows any answers changed on a screen above.
         string type = GameManager.Instance.PersonalityTest(GameManager.Instance.playerStats.characterData.personalityList);
-        string[] result = JsonParse.ParsePersonalitJson()[type.ToString()];
+        string[] result = JsonParse.ParsePersonalitJson()[type];
         typeText.text = type;
-        featuresText.GetComponent<Text>().text = result[0];
-        occupationText.GetComponent<Text>().text = result[1];
+        featuresText.text = result[0];
+        occupationText.text = result[1];
     }
 
 

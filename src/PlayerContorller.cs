@@ -66,7 +66,7 @@ public class PlayerContorller : Singleton<PlayerContorller>
 	// Start is called before the first frame update
 	void Start()
 	{
-		bag = transform.Find("Bag").transform;
+		bag = transform.Find("Bag");
 		skinCamera = transform.Find("SkinCamera").gameObject;
 		skinCamera.SetActive(false);
 		playerRig = transform.GetComponent<Rigidbody>();
@@ -244,7 +244,7 @@ public void StartGame()
 			animatorInfo = playerAni.GetCurrentAnimatorStateInfo(0);//state info from animator
 			if (animatorInfo.IsName("JumpStart"))
 			{
-				playerAni.speed = (animationSpeed);
+				playerAni.speed = animationSpeed;
 			}
 			// This return leaves CanUp false and upForceMf unchanged, so later stretches are
 			// blocked.

@@ -39,7 +39,7 @@ public class SceneController : Singleton<SceneController>
         if (currentScene!=null)
         {
 			Debug.Log("执行了删除currentScene");
-			Destroy(currentScene.gameObject); ;
+			Destroy(currentScene.gameObject);
 			Destroy(nextScene.gameObject);
 			if (gameRefList.childCount>0)
             {

@@ -113,7 +113,7 @@ public class TargetEntity : MonoBehaviour
             Debug.LogError("命中靶心");
             rewardText.transform.DOScale(new Vector3(0.2f, 0.2f, 0.2f), 0.2f).OnComplete(() =>
             {
-                rewardText.transform.DOScale(new Vector3(0.0f, 0.0f, 0.0f), 0.8f);
+                rewardText.transform.DOScale(Vector3.zero, 0.8f);
             });
             rewardText.transform.GetComponent<Renderer>().material.DOFade(1, 0.4f).OnComplete(() =>
             {
@@ -144,7 +144,7 @@ public class TargetEntity : MonoBehaviour
             rewardText.GetComponent<TextMesh>().color = new Color(132.0f / 255.0f, 229.0f / 255.0f, 156.0f / 255.0f);
             rewardText.transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.2f).OnComplete(() =>
             {
-                rewardText.transform.DOScale(new Vector3(0.0f, 0.0f, 0.0f), 0.8f);
+                rewardText.transform.DOScale(Vector3.zero, 0.8f);
             });
             rewardText.transform.GetComponent<Renderer>().material.DOFade(1, 0.4f).OnComplete(() =>
             {
@@ -173,7 +173,7 @@ public class TargetEntity : MonoBehaviour
             rewardText.GetComponent<TextMesh>().color = new Color(0, 229.0f / 255.0f, 156.0f / 255.0f);
             rewardText.transform.DOScale(new Vector3(0.05f, 0.05f, 0.05f), 0.2f).OnComplete(() =>
             {
-                rewardText.transform.DOScale(new Vector3(0.0f, 0.0f, 0.0f), 0.8f);
+                rewardText.transform.DOScale(Vector3.zero, 0.8f);
             });
             rewardText.transform.GetComponent<Renderer>().material.DOFade(1, 0.4f).OnComplete(() =>
             {

@@ -25,31 +25,21 @@ public class TargetList : MonoBehaviour
     /// </summary>
     public void PushNewTarget(int count)
     {
-        int num;
-        if (targetsAll.Count - 1 < count)
-        {
-            num = count;
-        }
-        else
-        {
-            num = count;
-        }
-
         // Any target still open is closed before the new ones open.
         for (int i = 0; i < targetsActivation.Count; i++)
         {
             targetsActivation[i].ExitThis();
         }
 
-        for (int i = listCount; i < num; i++)
+        for (int i = listCount; i < count; i++)
         {
             targetsAll[i].ActivationThis();
-            if (i == num - 1)
+            if (i == count - 1)
             {
                 Debug.Log("iiii" + i);
                 targetsAll[i].targetEntityEnum = TargetEntityEnum.End;
             }
         }
-        listCount = num;
+        listCount = count;
     }
 }

@@ -21,8 +21,7 @@ public class UIPanelInfo : ISerializationCallbackReceiver
     public void OnAfterDeserialize()
     {
         // Enum.Parse is case-sensitive and throws if the string is not a UIPanelType member name.
-        UIPanelType type = (UIPanelType)Enum.Parse(typeof(UIPanelType), panelTypeString);
-        panelType = type;
+        panelType = (UIPanelType)Enum.Parse(typeof(UIPanelType), panelTypeString);
     }
 
     public void OnBeforeSerialize()
