@@ -213,7 +213,7 @@ public class GameManager : Singleton<GameManager>
     /// ones. The string needs at least one pair with an int id; an empty string makes int.Parse
     /// throw.
     /// </summary>
-    public void SerializePersonalityList()
+    public void DeserializePersonalityList()
     {
         foreach (var pairs in playerStats.characterData.personalityList.Split('^'))
         {
@@ -235,7 +235,7 @@ public class GameManager : Singleton<GameManager>
     /// Writes the dictionary back as "id,value^...", trimming the last '^'. Pairs follow the
     /// dictionary's key order.
     /// </summary>
-    public void DeserializationPersonalityList()
+    public void SerializePersonalityList()
     {
         StringBuilder sb = new StringBuilder();
         foreach (int key in PersonalityList.Keys)
@@ -250,7 +250,7 @@ public class GameManager : Singleton<GameManager>
         playerStats.characterData.personalityList = sb.ToString();
     }
 
-    public void SerializePropertyList()
+    public void DeserializePropertyList()
     {
         foreach (var pairs in playerStats.characterData.propertyList.Split('^'))
         {
@@ -270,7 +270,7 @@ public class GameManager : Singleton<GameManager>
         }
     }
 
-    public void DeserializationPropertyList()
+    public void SerializePropertyList()
     {
         StringBuilder sb = new StringBuilder();
         foreach (int key in PropertyList.Keys)
@@ -292,7 +292,7 @@ public class GameManager : Singleton<GameManager>
     /// <summary>
     /// Same format. The value is a state string kept as read.
     /// </summary>
-    public void SerializeSkinPropertyList()
+    public void DeserializeSkinPropertyList()
     {
         foreach (var pairs in playerStats.characterData.skinPropertyList.Split('^'))
         {
@@ -312,7 +312,7 @@ public class GameManager : Singleton<GameManager>
         }
     }
 
-    public void DeserializationSkinPropertyList()
+    public void SerializeSkinPropertyList()
     {
         StringBuilder sb = new StringBuilder();
         foreach (int key in skinPropertyList.Keys)

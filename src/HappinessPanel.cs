@@ -78,7 +78,7 @@ public class HappinessPanel : BasePanel
         //生成所有心里测试的题目
         Dictionary<int, PsychologicalTestData> dic = JsonParse.ParsePsychologicalTestJson();
         //反序列化测试问题状态
-        GameManager.Instance.SerializePersonalityList();
+        GameManager.Instance.DeserializePersonalityList();
         // Rows are built after the stored answer states are loaded, so each row and the count
         // below read current values.
         foreach (int i in dic.Keys)
@@ -116,7 +116,7 @@ public class HappinessPanel : BasePanel
         //生成所有心里测试的题目
         Dictionary<int, PsychologicalTestData> dic = JsonParse.ParsePsychologicalTestJson();
         //反序列化测试问题状态
-        GameManager.Instance.SerializePersonalityList();
+        GameManager.Instance.DeserializePersonalityList();
         foreach (int i in dic.Keys)
         {
             GameObject content = Instantiate(Resources.Load("UIPanel/UIEntity/Content") as GameObject, Vector3.zero, Quaternion.identity, viewport);

@@ -42,7 +42,7 @@ public class NPCContorller : MonoBehaviour
             {               
                 // Shows the question for the first personality key marked "N", for 6 seconds; if
                 // none is marked, no question appears.
-                GameManager.Instance.SerializePersonalityList();
+                GameManager.Instance.DeserializePersonalityList();
                 foreach (var item in GameManager.Instance.PersonalityList.Keys)
                 {
                     if (GameManager.Instance.PersonalityList[item] == "N")

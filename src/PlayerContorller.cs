@@ -93,7 +93,7 @@ public class PlayerContorller : Singleton<PlayerContorller>
     {
 		GameManager.Instance.RigisterPlayer(playerData);
 		playerRig.useGravity = true;
-		GameManager.Instance.SerializeSkinPropertyList();
+		GameManager.Instance.DeserializeSkinPropertyList();
 		int choseNumber = 1;
 		for (int i = 1; i <= GameManager.Instance.skinPropertyList.Count; i++)
 		{

@@ -52,7 +52,7 @@ public class PropertyContent : MonoBehaviour
     {
        
 
-        GameManager.Instance.SerializePropertyList();
+        GameManager.Instance.DeserializePropertyList();
         if (GameManager.Instance.PropertyList[id] < propertyData.MaxPurchaseQuantity)
         {
             truePrice = (int)(propertyData.Price * propertyData.PriceIncrease * (GameManager.Instance.PropertyList[id] + 1));
@@ -102,7 +102,7 @@ public class PropertyContent : MonoBehaviour
         }
 
 
-        GameManager.Instance.DeserializationPropertyList();
+        GameManager.Instance.SerializePropertyList();
         // The price is refreshed for the next unit whether or not the purchase went through.
         truePrice= (int)(propertyData.Price * propertyData.PriceIncrease * (GameManager.Instance.PropertyList[id] + 1));
         transform.Find("buy").Find("Text").GetComponent<Text>().text = truePrice.ToString();

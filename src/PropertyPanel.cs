@@ -65,7 +65,7 @@ public class PropertyPanel : BasePanel
         //页面数据或值更新
         PushText();
         //反序列化页
-        GameManager.Instance.SerializePropertyList();
+        GameManager.Instance.DeserializePropertyList();
         //生成所有地产的题目
         Dictionary<int, PropertyData> dic = JsonParse.ParsePropertyJson();
         // Figures are written before the rows are built, and property states are loaded first so
@@ -104,7 +104,7 @@ public class PropertyPanel : BasePanel
         //页面数据或值更新
         PushText();
         //反序列化页
-        GameManager.Instance.SerializePropertyList();
+        GameManager.Instance.DeserializePropertyList();
         //生成所有地产的题目
         Dictionary<int, PropertyData> dic = JsonParse.ParsePropertyJson();
         foreach (int i in dic.Keys)

@@ -38,7 +38,7 @@ public class QuestionsPanel : BasePanel
         // because the happiness screen reloads it in OnResume, which would otherwise bring back
         // the old value.
         GameManager.Instance.PersonalityList[GameManager.Instance.HappinesContentI] = "A";
-        GameManager.Instance.DeserializationPersonalityList();
+        GameManager.Instance.SerializePersonalityList();
         UIManager.Instance.PopPanel();
     }
     /// <summary>
@@ -48,7 +48,7 @@ public class QuestionsPanel : BasePanel
     {
         // Same as A, storing "B" instead.
         GameManager.Instance.PersonalityList[GameManager.Instance.HappinesContentI] = "B";
-        GameManager.Instance.DeserializationPersonalityList();
+        GameManager.Instance.SerializePersonalityList();
         UIManager.Instance.PopPanel();
     }
     public override void OnEnter()

@@ -66,7 +66,7 @@ public class SkinPropertyPanel : BasePanel
         // does not also go through the "Y" branch.
         if(skinState == "N") {
 
-            GameManager.Instance.SerializeSkinPropertyList();
+            GameManager.Instance.DeserializeSkinPropertyList();
             // Coins equal to the price are enough.
             if (PlayerContorller.Instance.playerData.characterData.coin >= data.price)
             {
@@ -80,7 +80,7 @@ public class SkinPropertyPanel : BasePanel
 
                 }
                 GameManager.Instance.skinPropertyList[selectCount] ="C";
-                GameManager.Instance.DeserializationSkinPropertyList();
+                GameManager.Instance.SerializeSkinPropertyList();
                 // Coins are only deducted on the success path, after the state change.
                 PlayerContorller.Instance.playerData.characterData.coin -= data.price;
                 AndroidADTest.Instance.showInterstitialAd2();
@@ -95,7 +95,7 @@ public class SkinPropertyPanel : BasePanel
         }
         if(skinState == "Y")
         {
-            GameManager.Instance.SerializeSkinPropertyList();
+            GameManager.Instance.DeserializeSkinPropertyList();
             for (int i = 1; i <= GameManager.Instance.skinPropertyList.Count; i++)
             {
                 if (GameManager.Instance.skinPropertyList[i] == "C")
@@ -105,7 +105,7 @@ public class SkinPropertyPanel : BasePanel
 
             }
             GameManager.Instance.skinPropertyList[selectCount] ="C";
-            GameManager.Instance.DeserializationSkinPropertyList();
+            GameManager.Instance.SerializeSkinPropertyList();
 
        
 
@@ -145,7 +145,7 @@ public class SkinPropertyPanel : BasePanel
             GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
 
-        GameManager.Instance.SerializeSkinPropertyList();
+        GameManager.Instance.DeserializeSkinPropertyList();
         string skinState = GameManager.Instance.skinPropertyList[selectCount];
         if (skinState == "N")
         {
@@ -193,7 +193,7 @@ public class SkinPropertyPanel : BasePanel
             GameManager.Instance.skinPropertyDataList.TryGetValue(selectCount, out data);
         }
 
-        GameManager.Instance.SerializeSkinPropertyList();
+        GameManager.Instance.DeserializeSkinPropertyList();
         string skinState = GameManager.Instance.skinPropertyList[selectCount];
         if (skinState == "N")
         {
@@ -231,7 +231,7 @@ public class SkinPropertyPanel : BasePanel
     {
         base.OnEnter();
         EnterAnimation();
-        GameManager.Instance.SerializeSkinPropertyList();
+        GameManager.Instance.DeserializeSkinPropertyList();
         coin.text = "你的金币："+PlayerContorller.Instance.playerData.characterData.coin;
         PlayerContorller.Instance.skinCamera.SetActive(true);
         // If several entries are "C", the last one wins. If none is, selectCount keeps its

@@ -27,9 +27,9 @@ public class RulesTests
         data.propertyList = "1,3^4,2";
         data.skinPropertyList = "1,Y^3,C";
 
-        manager.SerializePersonalityList();
-        manager.SerializePropertyList();
-        manager.SerializeSkinPropertyList();
+        manager.DeserializePersonalityList();
+        manager.DeserializePropertyList();
+        manager.DeserializeSkinPropertyList();
         Assert.Equal("A", manager.PersonalityList[1]);
         Assert.Equal("B", manager.PersonalityList[2]);
         Assert.Equal(3, manager.PropertyList[1]);
@@ -39,9 +39,9 @@ public class RulesTests
         manager.PersonalityList[2] = "A";
         manager.PropertyList[4] = 5;
         manager.skinPropertyList[1] = "C";
-        manager.DeserializationPersonalityList();
-        manager.DeserializationPropertyList();
-        manager.DeserializationSkinPropertyList();
+        manager.SerializePersonalityList();
+        manager.SerializePropertyList();
+        manager.SerializeSkinPropertyList();
         Assert.Equal("1,A^2,A", data.personalityList);
         Assert.Equal("1,3^4,5", data.propertyList);
         Assert.Equal("1,C^3,C", data.skinPropertyList);
