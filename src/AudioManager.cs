@@ -117,9 +117,9 @@ public class AudioManager : Singleton<AudioManager>
         Transform playerTrans = PlayerContorller.Instance.transform;
         PlayerAudioSource = playerTrans.gameObject.AddComponent<AudioSource>();
     }
-    public void PlayPlayerSound(mAudioType audioType, string i)
+    public void PlayPlayerSound(mAudioType audioType, string clipName)
     {
-        PlaySound(PlayerAudioSource, GetAudio(audioType, i), musicEffValue * 0.7f);
+        PlaySound(PlayerAudioSource, GetAudio(audioType, clipName), musicEffValue * 0.7f);
     }
     #endregion
     #region UI音效
@@ -127,9 +127,9 @@ public class AudioManager : Singleton<AudioManager>
     {
         UIAudioSource = audioSourceGo.AddComponent<AudioSource>();
     }
-    public void PlayUISound(mAudioType audioType, string i)
+    public void PlayUISound(mAudioType audioType, string clipName)
     {
-        PlaySound(UIAudioSource, GetAudio(audioType, i), musicEffValue * 0.7f);
+        PlaySound(UIAudioSource, GetAudio(audioType, clipName), musicEffValue * 0.7f);
     }
     #endregion
     #region 道具音效
@@ -137,9 +137,9 @@ public class AudioManager : Singleton<AudioManager>
     {
         ProSource = audioSourceGo.AddComponent<AudioSource>();
     }
-    public void PlayProSound(mAudioType audioType, string i)
+    public void PlayProSound(mAudioType audioType, string clipName)
     {
-        PlaySound(ProSource, GetAudio(audioType, i), musicEffValue * 0.7f);
+        PlaySound(ProSource, GetAudio(audioType, clipName), musicEffValue * 0.7f);
     }
     #endregion
 

@@ -98,16 +98,16 @@ public class GameManager : Singleton<GameManager>
         //获取一下玩家的回答结果列表
         foreach (var item in data.Split('^'))
         {
-            var text = item.Split(',');
-            int id = int.Parse(text[0]);
-            string ms = text[1];
-            resList.Add(id, ms);
+            var pair = item.Split(',');
+            int id = int.Parse(pair[0]);
+            string answer = pair[1];
+            resList.Add(id, answer);
         }
         StringBuilder mbti = new StringBuilder();
 
         //如果A的数量大于B,则判定是E,否则I
-        int e = 0;
-        int f = 0;
+        int eCount = 0;
+        int iCount = 0;
             // Seven answers per letter means a tie cannot happen. Any answer other than "A",
             // including "N", counts toward the second letter.
             for (int i = 1; i < 8; i++)
@@ -115,14 +115,14 @@ public class GameManager : Singleton<GameManager>
                 Debug.Log(i+"EI:"+resList[i]);
                 if (resList[i] == "A")
                 {
-                    e++;
+                    eCount++;
                 }
                 else
                 {
-                    f++;
+                    iCount++;
                 }
             }
-            if (e > f)
+            if (eCount > iCount)
             {
                 mbti.Append("E");
             }
@@ -132,21 +132,21 @@ public class GameManager : Singleton<GameManager>
             }
 
         //如果A的数量大于B,则判定是N,否则S
-        var n=0;
-        var s=0;
+        var nCount=0;
+        var sCount=0;
         // Questions 8 to 14 give N or S.
         for (int i = 8; i < 15; i++)
         {
             if (resList[i] == "A")
             {
-                n++;
+                nCount++;
             }
             else
             {
-                s++;
+                sCount++;
             }
         }
-        if (n > s)
+        if (nCount > sCount)
         {
             mbti.Append("N");
         }
@@ -156,21 +156,21 @@ public class GameManager : Singleton<GameManager>
         }
 
         //如果A的数量大于B,则判定是F,否则T
-        var f1 = 0;
-        var t = 0;
+        var fCount = 0;
+        var tCount = 0;
         // Questions 15 to 21 give F or T.
         for (int i = 15; i < 22; i++)
         {
             if (resList[i] == "A")
             {
-                f1++;
+                fCount++;
             }
             else
             {
-                t++;
+                tCount++;
             }
         }
-        if (f1 > t)
+        if (fCount > tCount)
         {
             mbti.Append("F");
         }
@@ -180,21 +180,21 @@ public class GameManager : Singleton<GameManager>
         }
 
         //如果A的数量大于B,则判定是J,否则P
-        var j = 0;
-        var p = 0;
+        var jCount = 0;
+        var pCount = 0;
         // Questions 22 to 28 give J or P.
         for (int i = 22; i < 29; i++)
         {
             if (resList[i] == "A")
             {
-                j++;
+                jCount++;
             }
             else
             {
-                p++;
+                pCount++;
             }
         }
-        if (j > p)
+        if (jCount > pCount)
         {
             mbti.Append("J");
         }

@@ -149,7 +149,7 @@ public class GamePanel : BasePanel
 
     }
 
-    void addTriggersListener(GameObject obj, EventTriggerType eventTriggerType, MyMehod myMehod)
+    void addTriggersListener(GameObject obj, EventTriggerType eventTriggerType, PointerHandler handler)
     {
         EventTrigger trigger = GetComponent<EventTrigger>();			// 获取该游戏对象上是否有EventTrigger脚本 
         if (trigger == null)
@@ -161,7 +161,7 @@ public class GamePanel : BasePanel
         {
             trigger.triggers = new List<EventTrigger.Entry>();
         }
-        UnityEngine.Events.UnityAction<BaseEventData> action = new UnityEngine.Events.UnityAction<BaseEventData>(myMehod);
+        UnityEngine.Events.UnityAction<BaseEventData> action = new UnityEngine.Events.UnityAction<BaseEventData>(handler);
 
         EventTrigger.Entry entry = new EventTrigger.Entry();	// 创建 Entry 
         entry.eventID = eventTriggerType;		// 设置事件类型 
@@ -190,5 +190,5 @@ public class GamePanel : BasePanel
     /// The signature matches UnityAction&lt;BaseEventData&gt;, so PDown and PUp can be wrapped as
     /// EventTrigger callbacks.
     /// </summary>
-    delegate void MyMehod(BaseEventData pd);
+    delegate void PointerHandler(BaseEventData pd);
 }

@@ -7,14 +7,14 @@ using UnityEngine.UI;
 /// </summary>
 public class HappinesContent : MonoBehaviour
 {
-    public int cointI;//介入的问题  id
+    public int questionId;//介入的问题  id
     private PsychologicalTestData psychologicalTestData;
     private Button answerButton;
 
     public void onInit(PsychologicalTestData psychologicalTestData) 
     {
         this.psychologicalTestData = psychologicalTestData;
-        cointI = psychologicalTestData.id;
+        questionId = psychologicalTestData.id;
         transform.Find("problem").GetComponent<Text>().text = psychologicalTestData.question;
         // PersonalityList is indexed by question id, so it needs an entry for every id in the
         // PsychologicalTest table.
@@ -67,7 +67,7 @@ public class HappinesContent : MonoBehaviour
         // Both GameManager fields are set before PushPanel, so they are already in place when the
         // Questions panel is entered.
         GameManager.Instance.psychologicalTestData = this.psychologicalTestData;//传入当前题目的数据
-        GameManager.Instance.HappinesContentI = cointI;//传入当前答案执行什么样的语句
+        GameManager.Instance.HappinesContentI = questionId;//传入当前答案执行什么样的语句
         Debug.Log(" GameManager.Instance.HappinesContentI:" + GameManager.Instance.HappinesContentI);
         UIManager.Instance.PushPanel(UIPanelType.Questions);
     }

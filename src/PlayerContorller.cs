@@ -112,14 +112,14 @@ public class PlayerContorller : Singleton<PlayerContorller>
 
 		// skinIDList is comma separated, one entry per child in order; 0 resets that child, other
 		// numbers select an item.
-		string[] strs = data.skinIDList.Split(',');
+		string[] ids = data.skinIDList.Split(',');
 
-		for (int i = 0; i < strs.Length; i++)
+		for (int i = 0; i < ids.Length; i++)
 		{
-			int num = int.Parse(strs[i]);
-			if (num != 0)
+			int id = int.Parse(ids[i]);
+			if (id != 0)
 			{
-				transform.GetChild(i).GetComponent<Customizable>().SetToCount(num);
+				transform.GetChild(i).GetComponent<Customizable>().SetToCount(id);
 			}
 			else
 			{
@@ -384,10 +384,10 @@ public void StartGame()
 			bag.GetChild(i).GetComponent<HighlandEntity>().DestryMe();
 		}
 	}
-	private IEnumerator Sell(float i)
+	private IEnumerator Sell(float time)
 	{
 		canCol = false;
-		yield return new WaitForSeconds(i);
+		yield return new WaitForSeconds(time);
 		canCol = true;
 	}
 }

@@ -68,20 +68,20 @@ public class PropertyContent : MonoBehaviour
                 transform.parent.GetChild(i).GetComponent<PropertyContent>().PushButtonState(transform.parent.GetChild(i).GetComponent<PropertyContent>().truePrice <= PlayerContorller.Instance.playerData.characterData.coin);
             }
             GameManager.Instance.PropertyList[id] += 1;
-            int type = 1;
-            // risk is a 0–1 fraction. With risk 0.25, num is 25, and the int Random.Range(0,100)
-            // returns 0–99. That means 25 of 100 values go negative, a 25% chance.
-            int num = (int)(propertyData.risk * 100);
-            if (Random.Range(0,100)<num)
+            int sign = 1;
+            // risk is a 0–1 fraction. With risk 0.25, riskPercent is 25, and the int
+            // Random.Range(0,100) returns 0–99. That means 25 of 100 values go negative, a 25% chance.
+            int riskPercent = (int)(propertyData.risk * 100);
+            if (Random.Range(0,100)<riskPercent)
             {
-                type = -1;
+                sign = -1;
             }
 
             // On a bad roll the same amounts are subtracted instead. The int cast truncates toward
             // zero, so 2.7 adds 2 and -2.7 removes 2.
-            PlayerContorller.Instance.playerData.characterData.coinAdd += (int)(propertyData.coinAdd * type);
-            PlayerContorller.Instance.playerData.characterData.currentHappiness += (int)(propertyData.happinesAdd * type);
-            if (type == -1)
+            PlayerContorller.Instance.playerData.characterData.coinAdd += (int)(propertyData.coinAdd * sign);
+            PlayerContorller.Instance.playerData.characterData.currentHappiness += (int)(propertyData.happinesAdd * sign);
+            if (sign == -1)
             {
                 AudioManager.Instance.PlayUISound(mAudioType.UI, "ONo");
             }

@@ -66,8 +66,8 @@ public class SceneController : Singleton<SceneController>
         {
 			lastScene = Instantiate(Resources.Load("GameScene/GameScene" + (temporaryStage - 1)) as GameObject,
 			Vector3.zero, Quaternion.identity, gameRefList).transform;
-			Vector3 tmp= lastScene.GetChild(lastScene.childCount - 1).GetChild(0).position - lastScene.position;
-			lastScene.position=new Vector3(0, currentScene.position.y - tmp.y, 0);
+			Vector3 endOffset= lastScene.GetChild(lastScene.childCount - 1).GetChild(0).position - lastScene.position;
+			lastScene.position=new Vector3(0, currentScene.position.y - endOffset.y, 0);
 		}
 		
 		PlayerContorller.Instance.StartGame();
@@ -76,12 +76,12 @@ public class SceneController : Singleton<SceneController>
 	/// <summary>
 	/// 加载下一层
 	/// </summary>
-	public void LoadNextLevel(int starName)
+	public void LoadNextLevel(int stage)
     {
 		if (lastScene!=null) Destroy(lastScene.gameObject);
 		lastScene = currentScene;
 		currentScene = nextScene;
-		nextScene = Instantiate(Resources.Load("GameScene/GameScene" + (starName + 1)) as GameObject,
+		nextScene = Instantiate(Resources.Load("GameScene/GameScene" + (stage + 1)) as GameObject,
 			currentScene.GetChild(currentScene.childCount - 1).GetChild(0).position, Quaternion.identity, gameRefList).transform;
 
 		PlayerContorller.Instance.targetList = currentScene.Find("TargetList").GetComponent<TargetList>();

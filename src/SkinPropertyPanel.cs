@@ -13,7 +13,7 @@ public class SkinPropertyPanel : BasePanel
     Button closeButton;
     Text skinName;
     Text coin;
-    Button nextBUtton;
+    Button nextButton;
     Button lastButton;
     Button buyButton;
     Button closePanelButton;
@@ -30,8 +30,8 @@ public class SkinPropertyPanel : BasePanel
         closeButton.onClick.AddListener(ClosePanel);
         
         skinName = transform.Find("skinName").GetComponent<Text>();
-        nextBUtton = transform.Find("nextButton").GetComponent<Button>();
-        nextBUtton.onClick.AddListener(NextSkin);
+        nextButton = transform.Find("nextButton").GetComponent<Button>();
+        nextButton.onClick.AddListener(NextSkin);
 
         lastButton= transform.Find("lastButton").GetComponent<Button>();
         lastButton.onClick.AddListener(LastSkin); 

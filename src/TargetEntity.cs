@@ -25,9 +25,9 @@ public class TargetEntity : MonoBehaviour
     {
         // The scale set in the scene is the final size; the target grows from zero to it over 0.5
         // s.
-        Vector3 v3 = this.transform.localScale;
+        Vector3 scale = this.transform.localScale;
         transform.localScale = Vector3.zero;
-        transform.DOScale(v3, 0.5f);
+        transform.DOScale(scale, 0.5f);
         // Start runs after every Awake in the scene, so TargetList.targetsAll is already filled
         // here. Removing index 0 assumes the Start target is the first child, so later pushes
         // begin with the next child.
@@ -101,14 +101,14 @@ public class TargetEntity : MonoBehaviour
         PlayerContorller.Instance.Miss = false;
         rewardText.SetActive(true);
         Debug.Log("TargetEntityDIS:" + dis);
-        // rate scales coins and happiness, and rate2 goes to AddPropertyToPlayer. The three tiers
-        // are bullseye 2/10, hit 1/8 and edge 0.5/5.
+        // rate scales coins and happiness, and rewardScale sizes the item put in the bag. The three
+        // tiers are bullseye 2/10, hit 1/8 and edge 0.5/5.
         float rate = 1;
-        float rate2 = 1;
+        float rewardScale = 1;
         if (dis <= transform.localScale.x * 0.35f)
         {
             rate = 2;//得到金币的倍率
-            rate2 = 10;//幸福的倍率
+            rewardScale = 10;
             PlayerContorller.Instance.Miss = false;
             Debug.LogError("命中靶心");
             rewardText.transform.DOScale(new Vector3(0.2f, 0.2f, 0.2f), 0.2f).OnComplete(() =>
@@ -119,26 +119,26 @@ public class TargetEntity : MonoBehaviour
             {
                 rewardText.transform.GetComponent<Renderer>().material.DOFade(0, 0.5f);
             });
-            int h = 0;
+            int coins = 0;
             if (highlandEntity != null)
             {
                 // The cast to int drops the fraction. For example, coinReword 5 plus coinAdd 0 at
                 // rate 0.5 gives 2 coins.
-                h = (int)((highlandEntity.coinReword + PlayerContorller.Instance.playerData.characterData.coinAdd) * rate);
-                PlayerContorller.Instance.playerData.characterData.coin += h;
+                coins = (int)((highlandEntity.coinReword + PlayerContorller.Instance.playerData.characterData.coinAdd) * rate);
+                PlayerContorller.Instance.playerData.characterData.coin += coins;
                 PlayerContorller.Instance.playerData.characterData.UpdateHappiness((int)(highlandEntity.happinessReword * rate));
-                PlayerContorller.Instance.AddPropertyToPlayer(highlandEntity.gameObject, rate2);
+                PlayerContorller.Instance.AddPropertyToPlayer(highlandEntity.gameObject, rewardScale);
             }
             else
             {
                 Debug.Log("错误：highlandEntity不存在");
             }
-            rewardText.GetComponent<TextMesh>().text = "完美！+" + h;
+            rewardText.GetComponent<TextMesh>().text = "完美！+" + coins;
         }
         else if (dis <= transform.localScale.x)
         {
             rate = 1;
-            rate2 = 8;
+            rewardScale = 8;
             PlayerContorller.Instance.Miss = false;
             Debug.LogError("成功命中");
             rewardText.GetComponent<TextMesh>().color = new Color(132.0f / 255.0f, 229.0f / 255.0f, 156.0f / 255.0f);
@@ -150,24 +150,24 @@ public class TargetEntity : MonoBehaviour
             {
                 rewardText.transform.GetComponent<Renderer>().material.DOFade(0, 0.3f);
             });
-            int h = 0;
+            int coins = 0;
             if (highlandEntity != null)
             {
-                h = (int)((highlandEntity.coinReword + PlayerContorller.Instance.playerData.characterData.coinAdd) * rate);
-                PlayerContorller.Instance.playerData.characterData.coin += h;
+                coins = (int)((highlandEntity.coinReword + PlayerContorller.Instance.playerData.characterData.coinAdd) * rate);
+                PlayerContorller.Instance.playerData.characterData.coin += coins;
                 PlayerContorller.Instance.playerData.characterData.UpdateHappiness((int)(highlandEntity.happinessReword * rate));
-                PlayerContorller.Instance.AddPropertyToPlayer(highlandEntity.gameObject, rate2);
+                PlayerContorller.Instance.AddPropertyToPlayer(highlandEntity.gameObject, rewardScale);
             }
             else
             {
                 Debug.Log("错误：highlandEntity不存在");
             }
-            rewardText.GetComponent<TextMesh>().text = "精准！+" + h;
+            rewardText.GetComponent<TextMesh>().text = "精准！+" + coins;
         }
         else
         {
             rate = 0.5f;
-            rate2 = 5;
+            rewardScale = 5;
             PlayerContorller.Instance.Miss = false;
             Debug.LogError("危险命中");
             rewardText.GetComponent<TextMesh>().color = new Color(0, 229.0f / 255.0f, 156.0f / 255.0f);
@@ -179,23 +179,23 @@ public class TargetEntity : MonoBehaviour
             {
                 rewardText.transform.GetComponent<Renderer>().material.DOFade(0, 0.3f);
             });
-            int h = 0;
+            int coins = 0;
             if (highlandEntity != null)
             {
-                h = (int)((highlandEntity.coinReword + PlayerContorller.Instance.playerData.characterData.coinAdd) * rate);
-                PlayerContorller.Instance.playerData.characterData.coin += h;
+                coins = (int)((highlandEntity.coinReword + PlayerContorller.Instance.playerData.characterData.coinAdd) * rate);
+                PlayerContorller.Instance.playerData.characterData.coin += coins;
                 PlayerContorller.Instance.playerData.characterData.UpdateHappiness((int)(highlandEntity.happinessReword * rate));
-                PlayerContorller.Instance.AddPropertyToPlayer(highlandEntity.gameObject, rate2);
+                PlayerContorller.Instance.AddPropertyToPlayer(highlandEntity.gameObject, rewardScale);
             }
             else
             {
                 Debug.Log("错误：highlandEntity不存在");
             }
-            rewardText.GetComponent<TextMesh>().text = "危险！+" + h;
+            rewardText.GetComponent<TextMesh>().text = "危险！+" + coins;
         }
         PlayerContorller.Instance.P_Rig();
-        GameObject objBattle = Instantiate(Resources.Load("Prefabs/Bracket")as GameObject, pos, Quaternion.identity);
-        objBattle.transform.SetParent(SceneController.Instance.gameRefList);
+        GameObject bracket = Instantiate(Resources.Load("Prefabs/Bracket")as GameObject, pos, Quaternion.identity);
+        bracket.transform.SetParent(SceneController.Instance.gameRefList);
         // The int Range excludes 3, so this plays Fracture1 or Fracture2.
         AudioManager.Instance.PlayProSound(mAudioType.Pro, "Fracture"+Random.Range(1,3));
         // Saves after the rewards are added and before ExitThis.
